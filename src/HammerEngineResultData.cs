@@ -2,20 +2,12 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Xml.Serialization;
 using Syrofen.Calculations.Hammer;
-using Syrofen.Calculations.Hammer.ResultData;
 using Syrofen.Calculations.Hammer.Support;
 using Syrofen.Support.Support;
 using Syrofen.Domain.ModelingObjects;
-using Syrofen.Domain.ModelingObjects.Water;
-using Syrofen.Idaho.HAMMER.Kernel;
-using Syrofen.Idaho.HAMMER.Integration;
-using Syrofen.Framework;
 using Syrofen.Support.User;
 using Syrofen.Support.Units;
-using Syrofen.Support.Extensions;
 using Syrofen.Domain;
-using Syrofen.Calculations.Support.ColorLegend;
-using Syrofen.Support.Repository;
 
 namespace Syrofen.Calculations.Hammer
 {
@@ -65,7 +57,7 @@ namespace Syrofen.Calculations.Hammer
     /// The unit system the stored result values are in. Read it before converting or displaying any
     /// float from these results.
     /// </summary>
-    ResultImporter.UnitSystemOptions DataUnits { get;}
+    Syrofen.Idaho.HAMMER.Integration.ResultImporter.UnitSystemOptions DataUnits { get;}
 
     /// <summary>
     /// Returns the number of time steps in the time history calculations.

@@ -4,19 +4,9 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
-using Syrofen.Calculations.Hammer.ResultData;
 using Syrofen.Calculations.Hammer.Support;
-using Syrofen.Calculations.Support.ColorLegend;
 using Syrofen.Domain;
 using Syrofen.Domain.ModelingObjects;
-using Syrofen.Domain.ModelingObjects.Water;
-using Syrofen.Domain.ResultData;
-using Syrofen.Framework;
-using Syrofen.Idaho.HAMMER.Integration;
-using Syrofen.Idaho.HAMMER.Kernel;
-using Syrofen.Support.Extensions;
-using Syrofen.Support.Globalization;
-using Syrofen.Support.Repository;
 using Syrofen.Support.Support;
 using Syrofen.Support.Units;
 using Syrofen.Support.User;
@@ -77,6 +67,13 @@ namespace Syrofen.Calculations.Hammer
     /// Returns the maximum volume.
     /// </summary>
     float MaxVolume { get; }
+  }
+
+  /// <summary>
+  /// IHammerNodeExtremes Interface tracks the extreme values of a node.
+  /// </summary>
+  public interface IHammerNodeExtremes : IHammerExtremes
+  {
   }
 
   /// <summary>

@@ -1,6 +1,5 @@
 using System.IO;
 using Syrofen.Calculations.Hammer.Support;
-using Syrofen.Support.Extensions;
 
 namespace Syrofen.Calculations.Hammer.HOFReader
 {

@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 
 using Syrofen.Support.Support;
-using Syrofen.Idaho.HAMMER.Integration;
 using Syrofen.Calculations.Hammer;
-using Syrofen.Calculations.Hammer.ResultData;
 
 namespace Syrofen.Calculations.Hammer.HOFReader
 {

@@ -3,10 +3,8 @@ using System.IO;
 
 using Syrofen.Support.Support;
 using Syrofen.Domain;
-using Syrofen.Framework;
 using Syrofen.Calculations.Support;
 using Syrofen.Calculations.Hammer.Support;
-using Syrofen.Calculations.Hammer.EngineWrapper;
 using System.Collections;
 
 namespace Syrofen.Calculations.Hammer.TransientEngineReader

@@ -1,7 +1,6 @@
 using Syrofen.Support.User;
 using Syrofen.Support.Support;
 using Syrofen.Domain;
-using Syrofen.Framework;
 using Syrofen.Calculations.Support;
 
 namespace Syrofen.Calculations.Hammer.TransientEngineReader

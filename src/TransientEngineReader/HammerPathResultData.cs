@@ -4,7 +4,6 @@ using System.Globalization;
 using Syrofen.Support.User;
 using Syrofen.Support.Support;
 using Syrofen.Domain;
-using Syrofen.Framework;
 using Syrofen.Calculations.Support;
 using Syrofen.Calculations.Hammer.Support;
 

@@ -6,7 +6,6 @@ using System.Globalization;
 using Syrofen.Support.Support;
 using Syrofen.Calculations.Hammer.Support; //For HammerUnitManager
 using Syrofen.Domain.ModelingObjects;
-using Syrofen.Framework;
 using Syrofen.Calculations.Support;
 
 namespace Syrofen.Calculations.Hammer.TransientEngineReader

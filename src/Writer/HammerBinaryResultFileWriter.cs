@@ -8,7 +8,6 @@ using Syrofen.Support.User;
 using Syrofen.Support.Units;
 using Syrofen.Support.Utilities;
 using Syrofen.Idaho.HAMMER.Integration.ResultImporter;
-using Syrofen.Domain.ModelingObjects.Water;
 
 namespace Syrofen.Calculations.Hammer.Writer
 {
