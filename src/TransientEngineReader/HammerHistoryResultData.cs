@@ -112,11 +112,6 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 			if (Pipe < 0)
 			{
 				int pipeIdentifier;
-				int nodeIdentifier;
-				GetPipeAndNodeIDs(tokens[2],
-								  out pipeIdentifier,
-								  out nodeIdentifier);
-				m_PipeIndex = ((IHammerPipeResultData)pipeIDToPipeMap[pipeIdentifier]).Index;
 
 				// If the token holds a distance from the pipe's start node in units of
 				// percentage of the pipe's length, store a negative percentage
@@ -125,12 +120,17 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 				{
 					// For a '%' token, the percent is stored as a negative value in place of a
 					// node index, matching the convention used for animation points.
-					m_NodeIndex = -nodeIdentifier;	// Disregard distance, storing percent
+					float percent;
+					GetPipeIDAndDistancePercent(tokens[2], out pipeIdentifier, out percent);
+					m_NodeIndex = (int)-percent;	// Disregard distance, storing percent
 				}
 				else
 				{
+					int nodeIdentifier;
+					GetPipeAndNodeIDs(tokens[2], out pipeIdentifier, out nodeIdentifier);
 					m_NodeIndex = ((IHammerNodeResultData)nodeIDToNodeMap[nodeIdentifier]).Index;					
 				}
+				m_PipeIndex = ((IHammerPipeResultData)pipeIDToPipeMap[pipeIdentifier]).Index;
 			}
 
 			HammerHistoryTimestepResultData timestep = new HammerHistoryTimestepResultData();

@@ -443,7 +443,7 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 		/// </summary>
 		public IHammerNodeResultData LookupNodeDataItem(int elementID)
 		{
-			object nodeObject = NodeIDToNodeMap[elementID];
+			object nodeObject = LoadedNodes == null ? null : NodeIDToNodeMap[elementID];
 			return nodeObject as IHammerNodeResultData;
 		}
 		
@@ -454,7 +454,7 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 
 		public IHammerPipeResultData LookupPipeDataItem(int elementID)
 		{
-			object pipeObject = PipeIdToPipeMap[elementID];
+			object pipeObject = LoadedPipes == null ? null : PipeIdToPipeMap[elementID];
 			return pipeObject as IHammerPipeResultData;
 		}
 
