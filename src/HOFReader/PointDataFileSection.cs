@@ -61,6 +61,9 @@ namespace Syrofen.Calculations.Hammer.HOFReader
 
 			ReadAndCompareByteCode(7);
 			resultData.VolumeType = (HammerVolumeType)ReadInt32();
+			// The maximum volume is split by pocket type, as the engine-side point does.
+			resultData.MaxVaporVolume = resultData.VolumeType == HammerVolumeType.Vapor ? resultData.MaxVolume : 0;
+			resultData.MaxAirVolume = resultData.VolumeType == HammerVolumeType.Air ? resultData.MaxVolume : 0;
 
 			ReadAndCompareByteCode(8);
 			resultData.CurrentVolume = ReadFloat();
