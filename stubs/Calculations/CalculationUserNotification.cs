@@ -45,17 +45,9 @@ namespace Syrofen.Calculations.Support
     /// </summary>
     public class EngineFatalErrorException : Exception
     {
-        private readonly CalculationUserNotification[] m_Notifications;
-
         public EngineFatalErrorException(CalculationUserNotification[] notifications)
             : base(string.Join<CalculationUserNotification>("; ", notifications))
         {
-            m_Notifications = notifications;
-        }
-
-        public CalculationUserNotification[] Notifications
-        {
-            get { return m_Notifications; }
         }
     }
 }

@@ -24,7 +24,6 @@ namespace Syrofen.Support.User
         private readonly List<string> m_Tasks = new List<string>();
         private int m_BegunTasks;
         private int m_EndedTasks;
-        private int m_Steps;
 
         /// <summary>
         /// The names of the tasks added, in order.
@@ -44,11 +43,6 @@ namespace Syrofen.Support.User
             get { return m_EndedTasks; }
         }
 
-        public int Steps
-        {
-            get { return m_Steps; }
-        }
-
         public void AddTask(string name)
         {
             m_Tasks.Add(name);
@@ -65,7 +59,6 @@ namespace Syrofen.Support.User
 
         public void IncrementStep()
         {
-            m_Steps++;
         }
 
         public void EndTask()
