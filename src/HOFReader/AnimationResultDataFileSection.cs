@@ -80,7 +80,7 @@ namespace Syrofen.Calculations.Hammer.HOFReader
             // Reads one 36-byte point in a single call. Offsets skip each one-byte code: pipe at
             // 2, float node at 14, flow 20, head 26, volume 32; the int node at 8 is ignored.
             byte[] allNestedRecordFields = new byte[36]; 
-            Stream.Read(allNestedRecordFields, 0, 36);
+            Stream.ReadExactly(allNestedRecordFields, 0, 36);
             nestedRecord.Pipe = GetInt32FromBytes(allNestedRecordFields, 2);
             nestedRecord.Node = GetSingleFromBytes(allNestedRecordFields, 14);
             nestedRecord.Flow = GetSingleFromBytes(allNestedRecordFields, 20);

@@ -33,7 +33,20 @@ namespace Syrofen.Calculations.Hammer.HOFReader
 			// The file is opened lazily through Reader, so a bad path fails inside
 			// InitializeSections, not here.
 			m_fileName = fileName;
-			InitializeSections();
+			try
+			{
+				InitializeSections();
+			}
+			catch
+			{
+				// No instance reaches the caller to close, so the stream opened so far is closed
+				// here.
+				if (m_stream != null)
+				{
+					m_stream.Close();
+				}
+				throw;
+			}
 		}
 
         /// <summary>

@@ -62,8 +62,8 @@ namespace Syrofen.Calculations.Hammer.HOFReader
 
 		protected override void FastSeekRecord()
 		{
-			// Skips the two byte codes and two Int32 values of the record header; three four-byte
-			// units keep the stream on the first nested block.
+			// Skips the record header: two byte codes and two Int32 values, each after its type
+			// byte, 12 bytes in all, which keeps the stream on the first nested block.
 			SeekForwardBy(3 * 4);
 		}
 
