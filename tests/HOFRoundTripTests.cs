@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using Syrofen.Calculations.Hammer.HOFReader;
 using Syrofen.Calculations.Hammer.HOFWriter;
+using Syrofen.Calculations.Hammer.Support;
 using Syrofen.Calculations.Hammer.TransientEngineReader;
 using Syrofen.Support.User;
 using Xunit;
@@ -148,6 +149,63 @@ namespace Syrofen.Calculations.Hammer.Tests
             Assert.False(hof.IsHammerOutput);
             Assert.NotEqual(0xCAFEBABEu, hof.HammerCode);
             hof.Close();
+        }
+
+        [Fact]
+        public void AStringThatRunsPastTheWritersBufferIsWrittenWhole()
+        {
+            string path = TempPath();
+            string label = new string('x', 3000);
+            HammerFileIOWriter writer = new HammerFileIOWriter();
+            Assert.True(writer.Open(path));
+            // 2860 integers of five bytes each leave the buffer just under its flush threshold.
+            for (int i = 0; i < 2860; i++)
+            {
+                writer.Write(i);
+            }
+            writer.Write(label);
+            writer.Close();
+
+            using (BinaryReader file = new BinaryReader(File.OpenRead(path)))
+            {
+                file.BaseStream.Seek(2859 * 5, SeekOrigin.Begin);
+                HammerFileIOReader reader = new HammerFileIOReader(file);
+                Assert.Equal(2859, reader.ReadInt());
+                Assert.Equal(label, reader.ReadString());
+                Assert.Equal(file.BaseStream.Length, file.BaseStream.Position);
+            }
+        }
+
+        [Fact]
+        public void WriterSeeksLandWhereTheirOriginSaysAndNoWrittenByteIsLost()
+        {
+            string path = TempPath();
+            HammerFileIOWriter writer = new HammerFileIOWriter();
+            Assert.True(writer.Open(path));
+            writer.Write(1);
+            writer.Write(2);
+            // Back inside the buffer, a value that runs past the end of the buffered data.
+            writer.Seek(5, SeekOrigin.Begin);
+            writer.Write(3UL);
+            // Two bytes on from the current position, past the buffered data.
+            writer.Seek(2, SeekOrigin.Current);
+            writer.Write(4);
+            // The end of the file, which is still in the buffer.
+            writer.Seek(0, SeekOrigin.End);
+            writer.Write(5);
+            Assert.Equal(26, writer.Position);
+            writer.Close();
+
+            using (BinaryReader file = new BinaryReader(File.OpenRead(path)))
+            {
+                HammerFileIOReader reader = new HammerFileIOReader(file);
+                Assert.Equal(26, file.BaseStream.Length);
+                Assert.Equal(1, reader.ReadInt());
+                Assert.Equal(3, reader.ReadLong());
+                Assert.Equal(new byte[2], file.ReadBytes(2));
+                Assert.Equal(4, reader.ReadInt());
+                Assert.Equal(5, reader.ReadInt());
+            }
         }
 
         #endregion Branches

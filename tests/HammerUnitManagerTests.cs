@@ -61,6 +61,7 @@ namespace Syrofen.Calculations.Hammer.Tests
             HammerUnitManager si = TestHost.UnitManager(TestHost.Meters);
 
             Assert.Equal(0.5f, us.ConvertToStorageUnitValue(HammerUnitCategory.Diameter, 6f), 5);
+            Assert.Equal(0.5, us.ConvertToStorageUnitValue(HammerUnitCategory.Diameter, 6.0), 6);
             Assert.Equal(10f, us.ConvertToStorageUnitValue(HammerUnitCategory.Flow, 10f));
             Assert.Equal(1.0f, si.ConvertToStorageUnitValue(HammerUnitCategory.Diameter, 304.8f), 3);
             Assert.Equal(35.314663f, si.ConvertToStorageUnitValue(HammerUnitCategory.Flow, 1f), 4);

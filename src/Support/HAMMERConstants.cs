@@ -100,7 +100,7 @@ namespace Syrofen.Calculations.Hammer.Support
         /// <summary>
         /// HAMMER Node Property Enumeration - Ground Elevation.
         /// </summary>
-        public const byte NODEP_CODE_GROUND_ELEVATION = 0x08;
+        public const byte NODEP_CODE_GROUND_ELEVATION = 0x14;
 
         /// <summary>
         /// HAMMER Node Property Enumeration - Init Value.

@@ -342,9 +342,9 @@ namespace Syrofen.Calculations.Hammer.Support
         /// <returns>The string read from the current stream.</returns>
         public string ReadRawString()
         {
-            // The length prefix counts encoded bytes, not characters. A negative length makes
-            // ReadBytes throw.
-            int nBytes = (int)ReadRawInt16();
+            // The length prefix counts encoded bytes, not characters, and is unsigned, so strings
+            // of 32768 to 65535 bytes keep their length.
+            int nBytes = (ushort)ReadRawInt16();
 
             // read all the bytes in the string
 
@@ -406,7 +406,7 @@ namespace Syrofen.Calculations.Hammer.Support
                     {
                         throw new ApplicationException(TextManager.Current["hch.InvalidUTFStringFormat"]);
                     }
-                    if ((0x80 & byte3) != 0x80 && (0xbf & byte2) != 0)
+                    if ((0x80 & byte3) != 0x80 && (0xbf & byte3) != 0)
                     {
                         throw new ApplicationException(TextManager.Current["hch.InvalidUTFStringFormat"]);
                     }

@@ -128,9 +128,20 @@ namespace Syrofen.Calculations.Hammer.Support
         public void Seek(int offset, SeekOrigin origin)
         {
             bool flushed = false;
-            // The range test compares against the buffer anchor as an absolute file offset
-            // whatever the origin; an offset exactly at anchor plus used count counts as inside,
-            // so seeking to the end of buffered data never flushes.
+            // The offset is made absolute first, so the range test against the buffer anchor and
+            // the tracked position hold for every origin. The end of the file is the end of the
+            // buffered data when that lies past the stream's length.
+            if (origin == SeekOrigin.Current)
+            {
+                offset = (int)(m_Position + offset);
+            }
+            else if (origin == SeekOrigin.End)
+            {
+                offset = (int)(Math.Max(this.Writer.BaseStream.Length, m_BufferAnchor + m_BufferUsedByteCount) + offset);
+            }
+
+            // An offset exactly at anchor plus used count counts as inside, so seeking to the end
+            // of buffered data never flushes.
             if (offset < m_BufferAnchor || offset > m_BufferAnchor + m_BufferUsedByteCount)
             {
                 // Offset is outside the buffer.   Have to flush & seek
@@ -138,23 +149,10 @@ namespace Syrofen.Calculations.Hammer.Support
                 flushed = true;
                 // The flush must come before the stream seek so buffered bytes land at the anchor
                 // they were recorded against, not at the new position.
-                this.Writer.Seek(offset, origin);
+                this.Writer.Seek(offset, SeekOrigin.Begin);
             }
 
-            if (origin == SeekOrigin.Begin)
-            {
-                m_Position = offset;
-            }
-            else if (origin == SeekOrigin.Current)
-            {
-                m_Position += offset;
-            }
-            else
-            {
-                // For SeekOrigin.End the position comes from the stream, which only moved if the
-                // flush branch ran; otherwise it is whatever the stream held after the last flush.
-                m_Position = this.Writer.BaseStream.Position;
-            }
+            m_Position = offset;
 
             if (flushed)
             {
@@ -174,8 +172,8 @@ namespace Syrofen.Calculations.Hammer.Support
         /// </summary>
         public void Write(byte code)
         {
-            // Every write stores bytes at the current offset with no bounds check, so the
-            // threshold must leave room for the largest single write.
+            // Every write but a string's stores bytes at the current offset with no bounds check,
+            // so the threshold must leave room for the largest of them.
             m_Buffer[m_BufferOffset] = code;
             this.UpdateFilePosition(HammerFileIOWriter.SIZEOF_BOOL);
         }
@@ -235,12 +233,16 @@ namespace Syrofen.Calculations.Hammer.Support
         {
             this.Write((byte)6);
             byte[] vs = Encoding.UTF8.GetBytes(val);
-            // The length prefix is the UTF-8 byte count, not the character count, and is cast to
-            // short, so it only describes strings up to 32767 bytes; the string record then
-            // carries code 6, two length bytes and the raw bytes.
+            // The length prefix is the UTF-8 byte count, not the character count, in two bytes
+            // that the reader takes as unsigned, so it describes strings up to 65535 bytes; the
+            // string record then carries code 6, two length bytes and the raw bytes.
             this.WriteRawShort((short)vs.Length);
-            // A string longer than the space between the offset and the 16K buffer end throws
-            // here, because the flush check runs only after the copy.
+            // A string longer than the space left in the buffer grows the buffer, since the flush
+            // check runs only after the copy.
+            if (m_BufferOffset + vs.Length > m_Buffer.Length)
+            {
+                Array.Resize(ref m_Buffer, m_BufferOffset + vs.Length);
+            }
             Array.Copy(vs, 0, m_Buffer, m_BufferOffset, vs.Length);
             this.UpdateFilePosition(vs.Length);
         }
@@ -354,13 +356,12 @@ namespace Syrofen.Calculations.Hammer.Support
         {
             m_Position += size;
 
-            // if at end of used buffer, increase used amount
-            if (m_BufferOffset == m_BufferUsedByteCount)
+            // if the write runs past the end of used buffer, increase used amount
+            if (m_BufferOffset + size > m_BufferUsedByteCount)
             {
-                // The used count grows only when writing at its end; a write that starts inside
-                // earlier data and runs past the end leaves the used count short, and those
-                // trailing bytes are not flushed.
-                m_BufferUsedByteCount += size;
+                // A write that starts inside earlier data and runs past the end grows the used
+                // count too, so its trailing bytes are flushed.
+                m_BufferUsedByteCount = m_BufferOffset + size;
             }
 
             m_BufferOffset += size;

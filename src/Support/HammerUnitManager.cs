@@ -353,6 +353,9 @@ namespace Syrofen.Calculations.Hammer.Support
                 else
                     value = (double)ConvertToStorageUnitValue(dimension, (float)value);
             }
+            // In US mode diameters are stored in feet, as in the float overload.
+            else if (dimension == HammerUnitCategory.Diameter)
+                value *= 1.0 / 12.0;
             return value;
         }
 
