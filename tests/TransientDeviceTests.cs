@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using Syrofen.Calculations.Hammer.Support;
 using Syrofen.Calculations.Hammer.TransientEngineReader;
+using Syrofen.Domain;
+using Syrofen.Domain.ModelingObjects;
 using Syrofen.Domain.WaterCommon;
 using Xunit;
 
@@ -58,6 +60,13 @@ namespace Syrofen.Calculations.Hammer.Tests
         }
 
         [Fact]
+        public void DeviceResultsLoadTheDeviceFileWhenNoCountWasAskedFirst()
+        {
+            Assert.Equal(1780f, TestHost.Reader().GetAllPumpResultData()[0].MaxSpeed);
+            Assert.Equal(1500f, TestHost.Reader().GetAllTransientPumpResultData()[1].Speed);
+        }
+
+        [Fact]
         public void CalculateExtremesFoldsPointExtremesIntoPipesAndEndNodes()
         {
             HammerTransientEngineReader reader = TestHost.LoadedReader();
@@ -111,6 +120,84 @@ namespace Syrofen.Calculations.Hammer.Tests
             Assert.Equal(tracksWaterLevel ? 82f : float.NaN, step.WaterLevel);
             Assert.Equal(tracksWaterLevel ? 81f : float.NaN, tank.MinWaterLevel);
             Assert.Equal(tracksWaterLevel ? 83f : float.NaN, tank.MaxWaterLevel);
+        }
+
+        [Fact]
+        public void TankFieldsComeFromTheReadersScenarioWhenAnotherIsActive()
+        {
+            HammerTransientEngineReader reader = TestHost.Reader(dataSet: new AnotherScenarioActive());
+            reader.GetNumberOfHydropneumaticTanks();
+
+            Assert.Equal((120f + 34f - 80f) / HammerUnitManager.FT_H20_TO_PSI, reader.GetAllTransientHydropneumaticTankResultData()[0].GasPressure, 3);
+            Assert.Equal((118f + 34f - 80f) / HammerUnitManager.FT_H20_TO_PSI, reader.GetAllHydropneumaticTankResultData()[0].MinGasPressure, 3);
+        }
+
+        /// <summary>
+        /// The sample's model with a second scenario made active; each scenario's alternatives have
+        /// the scenario's id, and the active one gives the tank another level type and mean level.
+        /// </summary>
+        private class AnotherScenarioActive : IDomainDataSet, IScenarioManager, IAlternativeManager
+        {
+            private const int ActiveID = 2;
+            private readonly InMemoryDomainDataSet m_Model = TestHost.DataSet();
+            private readonly InMemoryDomainDataSet m_Active = new InMemoryDomainDataSet(ActiveID);
+
+            public AnotherScenarioActive()
+            {
+                m_Active.SetValue("HydroTankType", 105, HydroTankType.Simple);
+                m_Active.SetValue("LevelType", 105, GasVesselLevelType.ConstantMeanWaterVolume);
+                m_Active.SetValue("Hammer_MeanLiquidLevel", 105, 0.0);
+            }
+
+            public bool Exists(int id)
+            {
+                return m_Model.Exists(id);
+            }
+
+            public int DomainElementTypeID(int id)
+            {
+                return m_Model.DomainElementTypeID(id);
+            }
+
+            public IFieldManager FieldManager
+            {
+                get { return m_Model.FieldManager; }
+            }
+
+            public IModelingElementManager ProfileManager
+            {
+                get { return m_Model.ProfileManager; }
+            }
+
+            public IScenarioManager ScenarioManager
+            {
+                get { return this; }
+            }
+
+            public IAlternativeManager AlternativeManager(string name)
+            {
+                return this;
+            }
+
+            public int ActiveScenarioID
+            {
+                get { return ActiveID; }
+            }
+
+            public object Element(int id)
+            {
+                return id == ActiveID ? m_Active : m_Model.ScenarioManager.Element(id);
+            }
+
+            public IElementManager CalculationOptionsManager(string engineName)
+            {
+                return m_Model.ScenarioManager.CalculationOptionsManager(engineName);
+            }
+
+            public IField AlternativeField(string name, int elementTypeID, int alternativeID)
+            {
+                return (alternativeID == ActiveID ? m_Active : m_Model).AlternativeField(name, elementTypeID, alternativeID);
+            }
         }
 
         #endregion Hydropneumatic tank gas pressure

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Syrofen.Calculations.Hammer.Support;
 using Syrofen.Calculations.Hammer.TransientEngineReader;
 using Xunit;
@@ -115,6 +116,49 @@ namespace Syrofen.Calculations.Hammer.Tests
             Assert.Equal("202:P-2", reader.LookupPipeDataItem(202).Label);
             Assert.Null(reader.LookupNodeDataItem(5));
             Assert.Null(reader.LookupPipeDataItem(999));
+        }
+
+        [Fact]
+        public void EachCallLoadsTheFilesItNeedsOnAFreshReader()
+        {
+            Assert.Equal(2, TestHost.Reader().GetPipeDataItem(2).LowNode);
+
+            HammerTransientEngineReader reader = TestHost.Reader();
+            reader.CalculateExtremes();
+            Assert.Equal(8, reader.GetNumberOfPoints());
+            Assert.Equal(160f, ((IHammerPipeExtremes)reader.GetPipeDataItem(0)).MaxHead);
+
+            Assert.Equal(6, TestHost.Reader().GetNumberOfEndPoints());
+            Assert.Equal(2, TestHost.Reader().GetNumberOfPaths());
+            Assert.Equal(2, TestHost.Reader().GetNumberOfHistories());
+            Assert.Equal(2, TestHost.Reader().GetNumberOfAnimationTimesteps());
+            Assert.Equal(2, TestHost.Reader().GetNumberOfForceHistories());
+            Assert.Equal(2, TestHost.Reader().GetNumberOfForceMaxHistories());
+        }
+
+        [Fact]
+        public void PointsKeepTheSpecificGravityOfTheirOwnFolder()
+        {
+            HammerTransientEngineReader reader = TestHost.LoadedReader();
+            string folder = TestHost.CopyOfSample();
+            string systemFile = Path.Combine(folder, "FORRP1.TXT");
+            File.WriteAllText(systemFile, File.ReadAllText(systemFile).Replace("SpecificGravity,1.0", "SpecificGravity,1.2"));
+
+            Assert.Equal(1.2f * (149.5f - 97.5f) / 2.3103218f, TestHost.LoadedReader(folder).GetPointDataItem(4).InitialPressure, 4);
+            Assert.Equal((149.5f - 97.5f) / 2.3103218f, reader.GetPointDataItem(4).InitialPressure, 4);
+        }
+
+        [Fact]
+        public void ASystemDataFileThatEndsBeforeTheWaveSpeedStillReads()
+        {
+            string folder = TestHost.CopyOfSample();
+            string systemFile = Path.Combine(folder, "FORRP1.TXT");
+            File.WriteAllLines(systemFile, File.ReadAllLines(systemFile).Take(6));
+
+            HammerTransientEngineReader reader = TestHost.Reader(folder);
+
+            Assert.Equal("Sample surge run", reader.GetSystemDataItem(HammerSystemItem.Title));
+            Assert.Equal(string.Empty, reader.GetSystemDataItem(HammerSystemItem.WaveSpeed));
         }
 
         [Fact]

@@ -27,18 +27,13 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 
         #endregion
 
-        #region Private Static Fields
+        #region instance variables
 
         /// <summary>
-        /// This is static because InitialPressure needs the specific gravity after reading, and
-        /// each ReadPointData call overwrites it. Points read from an earlier file will then
-        /// compute with the latest value.
+        /// The specific gravity of the file the point was read from, which InitialPressure needs
+        /// after reading.
         /// </summary>
-        static float s_SystemSpecificGravity;
-
-        #endregion Private Static Fields
-
-        #region instance variables
+        float m_SystemSpecificGravity;
 
         /// <summary>
         /// NaN means it has not been set. The InitialPressure property then derives the value from
@@ -96,7 +91,6 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
                                          , HammerUnitManager unitManager
                                          ) 
         {
-            s_SystemSpecificGravity = specificGravity;
             // The region byte is consumed only to advance the stream. Its value is not used.
             byte region = reader.ReadByte();
 
@@ -155,6 +149,7 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
                 {
                     HammerPointResultData pointData = new HammerPointResultData( unitManager );
                     pointData.m_NumberOfPoints = pointCount;
+                    pointData.m_SystemSpecificGravity = specificGravity;
                     pointData.m_PipeIndex = engineData.Index;
                     
                     // This field is always overwritten: end points take the node index below, and
@@ -311,7 +306,7 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
                 if( float.IsNaN( m_InitialPressure ) )
                 {
                     float initialHead = InitialHead - Elevation;
-                    float waterDensity = s_SystemSpecificGravity;
+                    float waterDensity = m_SystemSpecificGravity;
                     float initialPressure = initialHead * waterDensity;
                     float initialPressurePSI = initialPressure / PRESSURE_FACTOR;
 

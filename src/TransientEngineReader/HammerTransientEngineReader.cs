@@ -571,8 +571,10 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 				}
 			}
 
-			// Reformat wave speed and vapor pressure
-			if (GetSystemDataItem(HammerSystemItem.WaveSpeed) != null)
+			// Reformat wave speed and vapor pressure, when the file has their rows. SystemData is
+			// counted rather than LoadedSystemData, which would read the file again while it has
+			// no rows.
+			if (SystemData.Count > (int)HammerSystemItem.WaveSpeed)
 			{
 				// Wave speed
 				float waveSpeed = float.Parse(GetSystemDataItem(HammerSystemItem.WaveSpeed), CultureInfo.InvariantCulture);
@@ -581,7 +583,7 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 				SystemData[(int)HammerSystemItem.WaveSpeed] = HammerResultData.FormatNumberAsJava(waveSpeed);
 			}
 
-			if (GetSystemDataItem(HammerSystemItem.VapourPressure) != null)
+			if (SystemData.Count > (int)HammerSystemItem.VapourPressure)
 			{
 				float vaporPressure = float.Parse(GetSystemDataItem(HammerSystemItem.VapourPressure), CultureInfo.InvariantCulture);
 				SystemData[(int)HammerSystemItem.VapourPressure] = HammerResultData.FormatNumberAsJava(vaporPressure);
@@ -636,8 +638,8 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 		}
 
 		/// <summary>
-		/// The ID arrays stay null when the binary file fails to load. The GetNumberOf counters
-		/// that call this method then dereference null.
+		/// A missing binary file leaves the ID arrays empty, so every device count is then zero;
+		/// the result says whether the file was read.
 		/// </summary>
 		private bool ReadTransientNodeData()
 		{
@@ -645,18 +647,16 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 			// The size is taken from the node map's current count, so the nodes need to be loaded
 			// first for it to reflect the network.
 			HammerBinaryNodeResultsReader transientNodeDataReader = new HammerBinaryNodeResultsReader(HammerResultData.HammerIndexToIdManager, NodeIDToNodeMap.Count, UnitManager);
-			if (transientNodeDataReader.LoadAllDataFromBinaryFile(filename))
-			{
-				m_transientNodeData = transientNodeDataReader.NodeIDToTransientResultsMap;
-				m_pumpIds = transientNodeDataReader.PumpIds;
-				m_turbineIds = transientNodeDataReader.TurbineIds;
-				m_hydropneumaticTankIds = transientNodeDataReader.HydropneumaticTankIds;
-				m_airValveIds = transientNodeDataReader.AirValveIds;
-				m_valveIds = transientNodeDataReader.ValveIds;
-				m_surgeTankIds = transientNodeDataReader.SurgeTankIds;
-			}
+			bool loaded = transientNodeDataReader.LoadAllDataFromBinaryFile(filename);
+			m_transientNodeData = transientNodeDataReader.NodeIDToTransientResultsMap;
+			m_pumpIds = transientNodeDataReader.PumpIds;
+			m_turbineIds = transientNodeDataReader.TurbineIds;
+			m_hydropneumaticTankIds = transientNodeDataReader.HydropneumaticTankIds;
+			m_airValveIds = transientNodeDataReader.AirValveIds;
+			m_valveIds = transientNodeDataReader.ValveIds;
+			m_surgeTankIds = transientNodeDataReader.SurgeTankIds;
 
-			return true;
+			return loaded;
 		}
 
 		/// <summary>
@@ -913,9 +913,8 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 		{
 			List<IHammerTransientPumpResultData> pumpTransientResults = new List<IHammerTransientPumpResultData>(1000);
 
-			// m_pumpIds is null until ReadTransientNodeData has run, for example through
-			// GetNumberOfPumps.
-			for (int index = 0; index < m_pumpIds.Length; index++)
+			// The count reads the device file when no counter has read it yet.
+			for (int index = 0; index < GetNumberOfPumps(); index++)
 			{
 				int pumpId = m_pumpIds[index];
 				NodeResult rawPumpResult = (NodeResult)m_transientNodeData[pumpId];
@@ -943,7 +942,7 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 		{
 			List<IHammerTransientTurbineResultData> turbineTransientResults = new List<IHammerTransientTurbineResultData>(1000);
 
-			for (int index = 0; index < m_turbineIds.Length; index++)
+			for (int index = 0; index < GetNumberOfTurbines(); index++)
 			{
 				int turbineId = m_turbineIds[index];
 				NodeResult rawTurbineResult = (NodeResult)m_transientNodeData[turbineId];
@@ -971,7 +970,7 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 		private List<IHammerTransientHydropneumaticTankResultData> CreateAllTransientHydropneumaticTankResultData()
 		{
 			List<IHammerTransientHydropneumaticTankResultData> hydroTransientResults = new List<IHammerTransientHydropneumaticTankResultData>(1000);
-			for (int index = 0; index < m_hydropneumaticTankIds.Length; index++)
+			for (int index = 0; index < GetNumberOfHydropneumaticTanks(); index++)
 			{
 				int hydroTankId = m_hydropneumaticTankIds[index];
 				GasVesselLevelType levelType = GetVesselLevelType(hydroTankId);
@@ -1013,7 +1012,7 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 		{
 			List<IHammerTransientAirValveResultData> airValveTransientResults = new List<IHammerTransientAirValveResultData>(1000);
 
-			for (int index = 0; index < m_airValveIds.Length; index++)
+			for (int index = 0; index < GetNumberOfAirValves(); index++)
 			{
 				int airValveId = m_airValveIds[index];
 				HammerTransientAirValveResultData airValveDataItem = null;
@@ -1041,7 +1040,7 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 		{
 			List<IHammerTransientValveResultData> valveTransientResults = new List<IHammerTransientValveResultData>(1000);
 			
-			for (int index = 0; index < m_valveIds.Length; index++)
+			for (int index = 0; index < GetNumberOfValves(); index++)
 			{
 				int valveId = m_valveIds[index];
 				HammerTransientValveResultData valveDataItem = null;
@@ -1070,7 +1069,7 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 		{
 			List<IHammerTransientSurgeTankResultData> surgeTankTransientResults = new List<IHammerTransientSurgeTankResultData>(1000);
 			
-			for (int index = 0; index < m_surgeTankIds.Length; index++)
+			for (int index = 0; index < GetNumberOfSurgeTanks(); index++)
 			{
 				int surgeTankId = m_surgeTankIds[index];
 				HammerTransientSurgeTankResultData surgeTankDataItem = null;
@@ -1096,7 +1095,7 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 		/// </summary>
 		private List<IHammerPumpResultData> CreateAllPumpResultData()
 		{
-			List<IHammerPumpResultData> pumpResults = new List<IHammerPumpResultData>(m_pumpIds.Length);
+			List<IHammerPumpResultData> pumpResults = new List<IHammerPumpResultData>(GetNumberOfPumps());
 
 			for (int index = 0; index < m_pumpIds.Length; index++)
 			{
@@ -1119,7 +1118,7 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 
 		private List<IHammerTurbineResultData> CreateAllTurbineResultData()
 		{
-			List<IHammerTurbineResultData> turbineResults = new List<IHammerTurbineResultData>(m_turbineIds.Length);
+			List<IHammerTurbineResultData> turbineResults = new List<IHammerTurbineResultData>(GetNumberOfTurbines());
 
 			for (int index = 0; index < m_turbineIds.Length; index++)
 			{
@@ -1151,16 +1150,14 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 		#region Private Methods - Utility methods
 
 		/// <summary>
-		/// The field lookups below use the data set's active scenario, while
-		/// GetSpecificLiquidGravity uses m_scenarioID. Each field is looked up once and then
-		/// cached, so the scenario it came from stays fixed after the first call.
+		/// The field lookups below use the reader's scenario, as GetSpecificLiquidGravity does.
+		/// Each field is looked up once and then cached.
 		/// </summary>
 		private double GetHydroTankElevation(int hydroTankID)
 		{
 			if (m_elevationField == null)
 			{
-				int activeScenariodID = m_DomainDataSet.ScenarioManager.ActiveScenarioID;
-				IScenario scenario = (IScenario)m_DomainDataSet.ScenarioManager.Element(activeScenariodID);
+				IScenario scenario = (IScenario)m_DomainDataSet.ScenarioManager.Element(m_scenarioID);
 				int physicalAltId =	scenario.AlternativeID("Physical");
 				IAlternativeManager physicalAltMgr = m_DomainDataSet.AlternativeManager("Physical");
 
@@ -1174,8 +1171,7 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 		{
 			if (m_tankTypeField == null)
 			{
-				int activeScenariodID = m_DomainDataSet.ScenarioManager.ActiveScenarioID;
-				IScenario scenario = (IScenario)m_DomainDataSet.ScenarioManager.Element(activeScenariodID);
+				IScenario scenario = (IScenario)m_DomainDataSet.ScenarioManager.Element(m_scenarioID);
 				int hammerAltId =	scenario.AlternativeID("Hammer");
 				IAlternativeManager Hammer_AltMgr = m_DomainDataSet.AlternativeManager("Hammer");
 
@@ -1202,8 +1198,7 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 			{  
 				if (m_levelTypeField == null)
 				{
-					int activeScenariodID = m_DomainDataSet.ScenarioManager.ActiveScenarioID;
-					IScenario scenario = (IScenario)m_DomainDataSet.ScenarioManager.Element(activeScenariodID);
+					IScenario scenario = (IScenario)m_DomainDataSet.ScenarioManager.Element(m_scenarioID);
 					int hammerAltId =	scenario.AlternativeID("Hammer");
 					IAlternativeManager Hammer_AltMgr = m_DomainDataSet.AlternativeManager("Hammer");
 					m_levelTypeField = Hammer_AltMgr.AlternativeField("LevelType", 302, hammerAltId);
@@ -1219,8 +1214,7 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 		{
 			if (m_meanLiquidLevelField == null)
 			{
-				int activeScenariodID = m_DomainDataSet.ScenarioManager.ActiveScenarioID;
-				IScenario scenario = (IScenario)m_DomainDataSet.ScenarioManager.Element(activeScenariodID);
+				IScenario scenario = (IScenario)m_DomainDataSet.ScenarioManager.Element(m_scenarioID);
 				int hammerAltId =	scenario.AlternativeID("Hammer");
 				IAlternativeManager Hammer_AltMgr = m_DomainDataSet.AlternativeManager("Hammer");
 
@@ -1313,7 +1307,7 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 		/// </summary>
 		List<IHammerHydropneumaticTankResultData> CreateAllHydropneumaticTankResultData()
 		{
-			List<IHammerHydropneumaticTankResultData> hydroTankResults = new List<IHammerHydropneumaticTankResultData>(m_hydropneumaticTankIds.Length);
+			List<IHammerHydropneumaticTankResultData> hydroTankResults = new List<IHammerHydropneumaticTankResultData>(GetNumberOfHydropneumaticTanks());
 			// With no tanks, this returns before any scenario or alternative lookup is made.
 			if (m_hydropneumaticTankIds.Length == 0)
 			{
@@ -1387,7 +1381,7 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 		/// </summary>
 		public List<IHammerAirValveResultData> CreateAllAirValveResultData()
 		{
-			List<IHammerAirValveResultData> airValveResults = new List<IHammerAirValveResultData>(m_airValveIds.Length);
+			List<IHammerAirValveResultData> airValveResults = new List<IHammerAirValveResultData>(GetNumberOfAirValves());
 
 			for (int index = 0; index < m_airValveIds.Length; index++)
 			{
@@ -1430,7 +1424,7 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 
 		public List<IHammerValveResultData> CreateAllValveResultData()
 		{
-			List<IHammerValveResultData> valveResults = new List<IHammerValveResultData>(m_valveIds.Length);
+			List<IHammerValveResultData> valveResults = new List<IHammerValveResultData>(GetNumberOfValves());
 
 			for (int index = 0; index < m_valveIds.Length; index++)
 			{
@@ -1473,7 +1467,7 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 
 		public List<IHammerSurgeTankResultData> CreateAllSurgeTankResultData()
 		{
-			List<IHammerSurgeTankResultData> surgeTankResults = new List<IHammerSurgeTankResultData>(m_surgeTankIds.Length);
+			List<IHammerSurgeTankResultData> surgeTankResults = new List<IHammerSurgeTankResultData>(GetNumberOfSurgeTanks());
 
 			for (int index = 0; index < m_surgeTankIds.Length; index++)
 			{
@@ -1742,6 +1736,9 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 			{
 				if (m_Pipes == null)
 				{
+					// The pipe and point records name their nodes by ID, so the nodes are loaded
+					// first.
+					GetNumberOfNodes();
 					ReadPipeData();
 					ReadPointData();
 				}
@@ -1755,6 +1752,8 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 			{
 				if (m_EndPoints == null)
 				{ 
+					// The records name their pipes and nodes, so those are loaded first.
+					GetNumberOfPipes();
 					ReadEndpointData();
 				}
 				return m_EndPoints;
@@ -1767,6 +1766,8 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 			{
 				if (m_Paths == null)
 				{
+					// The records name their pipes and nodes, so those are loaded first.
+					GetNumberOfPipes();
 					ReadPathData();
 				}
 				return m_Paths;
@@ -1779,6 +1780,8 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 			{
 				if (m_Histories == null)
 				{
+					// The records name their pipes and nodes, so those are loaded first.
+					GetNumberOfPipes();
 					ReadHistoryData();
 				}
 				return m_Histories;
@@ -1789,7 +1792,12 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 		{
 			get
 			{
-				if (m_Points == null)
+				if (m_Points == null && m_Pipes == null)
+				{
+					// Loading the pipes reads the points too, against a filled pipe map.
+					GetNumberOfPipes();
+				}
+				else if (m_Points == null)
 				{
 					ReadPointData();
 				}
@@ -1803,6 +1811,8 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 			{
 				if (m_AnimationList == null)
 				{
+					// The records name their pipes and nodes, so those are loaded first.
+					GetNumberOfPipes();
 					ReadAnimationData();
 				}
 				return m_AnimationList;
@@ -1815,6 +1825,8 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 			{
 				if (m_ForceHistories == null)
 				{
+					// The records name their nodes, so those are loaded first.
+					GetNumberOfNodes();
 					ReadForceHistoriesData();
 				}
 				return m_ForceHistories;
@@ -1826,6 +1838,8 @@ namespace Syrofen.Calculations.Hammer.TransientEngineReader
 			{
 				if (m_ForceMaxHistories == null)
 				{
+					// The records name their nodes, so those are loaded first.
+					GetNumberOfNodes();
 					ReadForceMaxHistoriesData();
 				}
 				return m_ForceMaxHistories;
