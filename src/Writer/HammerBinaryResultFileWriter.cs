@@ -3,6 +3,7 @@ using System.IO;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
+using Syrofen.Support.Library;
 using Syrofen.Support.Support;
 using Syrofen.Support.User;
 using Syrofen.Support.Units;
@@ -91,8 +92,11 @@ namespace Syrofen.Calculations.Hammer.Writer
 
 				outcome = true;
 			}
-			//having problems saving?  put a breakpoint here to see the error.
-			catch ( Exception ) { }
+			// The error is traced; the caller sees only false.
+			catch ( Exception exception )
+			{
+				TraceLibrary.WriteLine( HmTraceLevel.Error, this, "WriteHammerResultInformationToFile", exception );
+			}
             finally { progressIndicator.EndTask(); }
 
 			return outcome;
